@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using Assets.Scripts;
 using Assets.Scripts.Config.DressConfig;
-using Assets.Scripts.Config.PlayerConfig;
-using Assets.Scripts.GameController.Base;
-using Assets.Scripts.GameController.Time;
 using Assets.Scripts.PanelMatch.SelectMatch.TenKinds;
 using Assets.Scripts.PanelMatch.SelectMatch.TenKinds.Hat;
 using Assets.Scripts.PanelMatch.TenKinds;

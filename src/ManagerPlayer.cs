@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using DG.Tweening;
 using LitJson;
-using UnityEngine.SceneManagement;
 
 public class ManagerPlayer : MonoBehaviour {
 
@@ -37,7 +36,7 @@ public class ManagerPlayer : MonoBehaviour {
 	/// exact, case-sensitive equality, so they must match the scene object names character for
 	/// character.
 	/// </summary>
-	string[] starArray1 = new string[]{"w10001_Bang","w10001_Bottoms","w10001_Coat","w10001_FaceWings","w10001__Handheld","w10001_Shirt",
+	string[] starArray1 = new string[]{"w10001_Bang","w10001_Bottoms","w10001_Coat","w10001_FaceWings","w10001_Handheld","w10001_Shirt",
 		"w10001_Shoes","w10001_Socks"};
 	string[] starArray2 = new string[]{"w10002_Bang","w10002_Bottoms","w10002_Coat","w10002_Hat","w10002_Handheld","w10002_Shirt",
 		"w10002_Shoes","w10002_Socks"};
