@@ -46,10 +46,11 @@ public class Shell
                 var icons = container == null ? new Transform[0]
                     : Enumerable.Range(0, container.transform.childCount).Select(container.transform.GetChild).Where(c => c.gameObject.activeSelf).ToArray();
                 int number = words.Length > 2 ? int.Parse(words[2]) : 0;
-                if (number < 1 || number > icons.Length)
+                var toggle = number >= 1 && number <= icons.Length ? icons[number - 1].GetComponent<Toggle>() : null;
+                if (toggle == null)
                     output.WriteLine("no icon " + number + " in " + argument);
-                else if (Taken(icons[number - 1].GetComponent<Toggle>(), line))
-                    icons[number - 1].GetComponent<Toggle>().isOn = !icons[number - 1].GetComponent<Toggle>().isOn;
+                else if (Taken(toggle, line))
+                    toggle.isOn = !toggle.isOn;
                 break;
             case "click":
                 var button = Find(argument)?.GetComponent<Button>();

@@ -17,7 +17,7 @@ namespace DG.Tweening
         internal Transform target;
         internal Vector3 from, to;
         internal float duration, elapsed;
-        internal Ease ease = Ease.OutBack;
+        internal Ease ease = Ease.Linear;
 
         /// <summary>Unscaled time is all this stand-in has.</summary>
         public Tweener SetUpdate(bool isIndependentUpdate) => this;
