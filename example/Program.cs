@@ -42,9 +42,7 @@ public class Shell
                 root.transform.FindChild("Ui002").GetComponent<ManagerMonologue>().selectedChapter = int.Parse(argument);
                 break;
             case "toggle":
-                var container = Find("Ui003/" + argument + "/ScrollRect/IconContainer");
-                var icons = container == null ? new Transform[0]
-                    : Enumerable.Range(0, container.transform.childCount).Select(container.transform.GetChild).Where(c => c.gameObject.activeSelf).ToArray();
+                var icons = Icons(argument);
                 int number = words.Length > 2 ? int.Parse(words[2]) : 0;
                 var toggle = number >= 1 && number <= icons.Length ? icons[number - 1].GetComponent<Toggle>() : null;
                 if (toggle == null)
@@ -79,6 +77,14 @@ public class Shell
                 output.WriteLine("unknown command: " + line);
                 break;
         }
+    }
+
+    /// <summary>The icons of a panel, in panel order; the inactive template is not one.</summary>
+    public Transform[] Icons(string kind)
+    {
+        var container = Find("Ui003/" + kind + "/ScrollRect/IconContainer");
+        return container == null ? new Transform[0]
+            : Enumerable.Range(0, container.transform.childCount).Select(container.transform.GetChild).Where(c => c.gameObject.activeSelf).ToArray();
     }
 
     GameObject Find(string path) => root.transform.FindChild(path)?.gameObject;

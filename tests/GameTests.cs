@@ -29,11 +29,7 @@ public class GameTests
 
     bool Shown(string path) => shell.root.transform.FindChild(path).gameObject.activeInHierarchy;
 
-    Transform[] Icons(string kind)
-    {
-        var container = shell.root.transform.FindChild("Ui003/" + kind + "/ScrollRect/IconContainer");
-        return Enumerable.Range(0, container.childCount).Select(container.GetChild).Where(c => c.gameObject.activeSelf).ToArray();
-    }
+    Transform[] Icons(string kind) => shell.Icons(kind);
 
     bool Marked(string kind, int number) => Icons(kind)[number - 1].FindChild("Image").gameObject.activeSelf;
 
