@@ -48,22 +48,13 @@ public class YoMobManager : MonoBehaviour {
         var panels = new List<string> ();
         foreach (string item in LevelTableParse.levelList[8].starMatchList)
         {
-            if (PlayerPrefs.GetInt (item) != 0)
-                continue;
-            if (ManagerHair.hairList.Exists (hair => hair.bang == item))
+            string panel = ManagerHair.hairList.Exists (hair => hair.bang == item) ? "Hair"
+                : ManagerHat.hatList.Exists (hat => hat.resource == item) ? "Hat"
+                : ManagerHandheld.handheldList.Exists (handheld => handheld.resource == item) ? "Handheld" : null;
+            if (panel != null && PlayerPrefs.GetInt (item) == 0)
             {
                 prizes.Add (item);
-                panels.Add ("Hair");
-            }
-            else if (ManagerHat.hatList.Exists (hat => hat.resource == item))
-            {
-                prizes.Add (item);
-                panels.Add ("Hat");
-            }
-            else if (ManagerHandheld.handheldList.Exists (handheld => handheld.resource == item))
-            {
-                prizes.Add (item);
-                panels.Add ("Handheld");
+                panels.Add (panel);
             }
         }
 
