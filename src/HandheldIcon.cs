@@ -65,15 +65,15 @@ public class HandheldIcon : MonoBehaviour {
 
         // Checked after the loop so the hand reflects the final state: hidden if any handheld is
         // active, shown if none is, including when the toggle turns off.
-        bool foo = false;
+        bool isHolding = false;
         for (int i = 0; i < managerPlayer.handheldList.Count; i++)
         {
             if (managerPlayer.handheldList[i].activeSelf)
             {
-                foo = true;
+                isHolding = true;
             }
         }
-        if (foo)
+        if (isHolding)
         {
             managerPlayer.hand.SetActive(false);
         }
