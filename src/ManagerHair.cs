@@ -26,7 +26,7 @@ public class ManagerHair : MonoBehaviour {
     /// Index of the last hair found in the reward list, read by instanHair; it stays 0 if no hair
     /// is found there.
     /// </summary>
-    private static int num = 0;
+    private static int prizeIndex = 0;
 
     // Use this for initialization
     void Start ()
@@ -45,32 +45,31 @@ public class ManagerHair : MonoBehaviour {
         
         for (int i = 0; i < hairList.Count; i++)
         {
-            bool bo = true;
+            bool isShown = true;
             // Hairs whose bang appears in the reward list of levelList[8] stay hidden until their
             // PlayerPrefs key is nonzero. The key is the bang name, so hairs that share a bang
             // share one unlock.
-            foreach (string scene in LevelTableParse.levelList[8].starMatchList)
+            foreach (string prize in LevelTableParse.levelList[8].starMatchList)
             {
-                if (hairList[i].bang == scene)
+                if (hairList[i].bang == prize)
                 {
                     if (PlayerPrefs.HasKey(hairList[i].bang))
                     {
-                        int ret = PlayerPrefs.GetInt(hairList[i].bang);
-                        if (ret == 0)
-                            bo = false;
+                        if (PlayerPrefs.GetInt(hairList[i].bang) == 0)
+                            isShown = false;
                     }
                     else
                     {
                         // The first time a reward hair is seen, its key is stored as 0 (locked),
                         // so later runs take the HasKey branch.
-                        bo = false;
+                        isShown = false;
                         PlayerPrefs.SetInt(hairList[i].bang, 0);
                         PlayerPrefs.Save();
                     }
-                    num = i;
+                    prizeIndex = i;
                 }
             }
-            if (bo)
+            if (isShown)
             {
                 var newIcon = Instantiate(icon);
 
@@ -103,13 +102,13 @@ public class ManagerHair : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Adds a single icon for the hair at index num, which is set by the last InstantiateIcon run,
-    /// using a fixed sprite in place of the hair's own icon.
+    /// Adds a single icon for the hair at index prizeIndex, which is set by the last
+    /// InstantiateIcon run, using a fixed sprite in place of the hair's own icon.
     /// </summary>
-    public static void instanHair(GameObject Go)
+    public static void instanHair(GameObject hairGameObject)
     {
-        icon = Go.transform.FindChild("ScrollRect/IconContainer/Icon").gameObject;
-        iconContainer = Go.transform.FindChild("ScrollRect/IconContainer").gameObject;
+        icon = hairGameObject.transform.FindChild("ScrollRect/IconContainer/Icon").gameObject;
+        iconContainer = hairGameObject.transform.FindChild("ScrollRect/IconContainer").gameObject;
         var newIcon = GameObject.Instantiate(icon);
         newIcon.SetActive(true);
         newIcon.transform.SetParent(iconContainer.transform);
@@ -119,9 +118,9 @@ public class ManagerHair : MonoBehaviour {
         var iconPath = "Icon/" + "Icon1000901";
         imageIcon.sprite = Resources.Load(iconPath, typeof(Sprite)) as Sprite;
         var name = newIcon.transform.FindChild("Text").GetComponent<Text>();
-        name.text = hairList[num].name;
+        name.text = hairList[prizeIndex].name;
         HairIcon hairIcon = newIcon.GetComponent<HairIcon>();
-        hairIcon.hairNo = hairList[num].no;
+        hairIcon.hairNo = hairList[prizeIndex].no;
         hairIconList.Add(newIcon);
     }
 }

@@ -30,7 +30,7 @@ public class ManagerHandheld : MonoBehaviour {
     /// Index of the last handheld found in the reward list; InstanHandheld reads it, and it
     /// defaults to 0.
     /// </summary>
-    private static int num = 0;
+    private static int prizeIndex = 0;
 
     /// <summary>
     /// Each call clones a new set of icons and appends them to handheldIconList, so repeat calls
@@ -43,33 +43,32 @@ public class ManagerHandheld : MonoBehaviour {
 
         for (int i = 0; i < handheldList.Count; i++)
         {
-            bool bo = true;
+            bool isShown = true;
             // A handheld whose resource is in the level 8 reward list is shown only once its
             // PlayerPrefs key is nonzero.
-            foreach (var scene in LevelTableParse.levelList[8].starMatchList)
+            foreach (var prize in LevelTableParse.levelList[8].starMatchList)
             {
-                if (handheldList[i].resource == scene)
+                if (handheldList[i].resource == prize)
                 {
                     if (PlayerPrefs.HasKey(handheldList[i].resource))
                     {
-                        int ret = PlayerPrefs.GetInt(handheldList[i].resource);
-                        if (ret == 0)
-                            bo = false;
+                        if (PlayerPrefs.GetInt(handheldList[i].resource) == 0)
+                            isShown = false;
                     }
                     else
                     {
                         // Creates the lock key with 0 on first sight and saves at once, so the
                         // item stays locked until something sets the key to a nonzero value.
-                        bo = false;
+                        isShown = false;
                         PlayerPrefs.SetInt(handheldList[i].resource, 0);
                         PlayerPrefs.Save();
                     }                    
-                    // Updated for every reward match, so with several reward items num ends on the
-                    // last one.
-                    num = i;
+                    // Updated for every reward match, so with several reward items prizeIndex ends
+                    // on the last one.
+                    prizeIndex = i;
                 }
             }
-            if (bo)
+            if (isShown)
             {
                 var newIcon = Instantiate(icon);
 
@@ -100,13 +99,13 @@ public class ManagerHandheld : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Appends one icon for handheldList[num] with a fixed sprite. Its sprite name may differ from
-    /// that item's icon, in which case UpdateIconState never marks it.
+    /// Appends one icon for handheldList[prizeIndex] with a fixed sprite. Its sprite name may
+    /// differ from that item's icon, in which case UpdateIconState never marks it.
     /// </summary>
-    public static void InstanHandheld(GameObject Go)
+    public static void InstanHandheld(GameObject handheldGameObject)
     {
-        icon = Go.transform.FindChild("ScrollRect/IconContainer/Icon").gameObject;
-        iconContainer = Go.transform.FindChild("ScrollRect/IconContainer").gameObject;
+        icon = handheldGameObject.transform.FindChild("ScrollRect/IconContainer/Icon").gameObject;
+        iconContainer = handheldGameObject.transform.FindChild("ScrollRect/IconContainer").gameObject;
         var newIcon = GameObject.Instantiate(icon);
         newIcon.SetActive(true);
         newIcon.transform.SetParent(iconContainer.transform);
@@ -116,9 +115,9 @@ public class ManagerHandheld : MonoBehaviour {
         var iconPath = "Icon/" + "Icon1000908";
         imageIcon.sprite = Resources.Load(iconPath, typeof(Sprite)) as Sprite;
         var name = newIcon.transform.FindChild("Text").GetComponent<Text>();
-        name.text = handheldList[num].name;
+        name.text = handheldList[prizeIndex].name;
         HandheldIcon handheldIcon = newIcon.GetComponent<HandheldIcon>();
-        handheldIcon.handheldNo = handheldList[num].no;
+        handheldIcon.handheldNo = handheldList[prizeIndex].no;
         handheldIconList.Add(newIcon);
     }
 }

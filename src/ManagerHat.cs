@@ -24,7 +24,7 @@ public class ManagerHat : MonoBehaviour {
     /// <summary>
     /// Last reward hat index, used by InstanHat; defaults to 0.
     /// </summary>
-    private static int num = 0;
+    private static int prizeIndex = 0;
 
     /// <summary>
     /// Not idempotent: each call clones every visible hat again into hatIconList.
@@ -36,31 +36,30 @@ public class ManagerHat : MonoBehaviour {
 
         for (int i = 0; i < hatList.Count; i++)
         {
-            bool bo = true;
+            bool isShown = true;
             // Hats listed in the level 8 reward list are hidden while their PlayerPrefs key is
             // missing or 0.
-            foreach (var scene in LevelTableParse.levelList[8].starMatchList)
+            foreach (var prize in LevelTableParse.levelList[8].starMatchList)
             {
-                if (hatList[i].resource == scene)
+                if (hatList[i].resource == prize)
                 {
                     if (PlayerPrefs.HasKey(hatList[i].resource))
                     {
-                        int ret = PlayerPrefs.GetInt(hatList[i].resource);
-                        if (ret == 0)
-                            bo = false;
+                        if (PlayerPrefs.GetInt(hatList[i].resource) == 0)
+                            isShown = false;
                     }
                     else
                     {
                         // Stores 0 for a reward hat not seen before, so it stays locked until the
                         // key is set to a nonzero value.
-                        bo = false;
+                        isShown = false;
                         PlayerPrefs.SetInt(hatList[i].resource, 0);
                         PlayerPrefs.Save();
                     }
-                    num = i;
+                    prizeIndex = i;
                 }
             }
-            if (bo)
+            if (isShown)
             {
                 var newIcon = Instantiate(icon);
 
@@ -91,12 +90,12 @@ public class ManagerHat : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Adds one icon for hatList[num] with a fixed sprite, outside the lock check above.
+    /// Adds one icon for hatList[prizeIndex] with a fixed sprite, outside the lock check above.
     /// </summary>
-    public static void InstanHat(GameObject Go)
+    public static void InstanHat(GameObject hatGameObject)
     {
-        icon = Go.transform.FindChild("ScrollRect/IconContainer/Icon").gameObject;
-        iconContainer = Go.transform.FindChild("ScrollRect/IconContainer").gameObject;
+        icon = hatGameObject.transform.FindChild("ScrollRect/IconContainer/Icon").gameObject;
+        iconContainer = hatGameObject.transform.FindChild("ScrollRect/IconContainer").gameObject;
         var newIcon = GameObject.Instantiate(icon);
         newIcon.SetActive(true);
         newIcon.transform.SetParent(iconContainer.transform);
@@ -106,9 +105,9 @@ public class ManagerHat : MonoBehaviour {
         var iconPath = "Icon/" + "Icon1000904";
         imageIcon.sprite = Resources.Load(iconPath, typeof(Sprite)) as Sprite;
         var name = newIcon.transform.FindChild("Text").GetComponent<Text>();
-        name.text = hatList[num].name;
+        name.text = hatList[prizeIndex].name;
         HatIcon hatIcon = newIcon.GetComponent<HatIcon>();
-        hatIcon.hatNo = hatList[num].no;
+        hatIcon.hatNo = hatList[prizeIndex].no;
         hatIconList.Add(newIcon);
     }
 }
