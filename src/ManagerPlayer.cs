@@ -216,160 +216,159 @@ public class ManagerPlayer : MonoBehaviour {
 		// give 2, 4 or more give 3. Chapter 9: under 5 gives 0, 5 to 6 give 1, 7 to 8 give 2, 9 or
 		// more give 3. Each chapter's bands cover every count from zero upward, so exactly one
 		// branch runs.
-		int controllerGradeColorNum=0;
+		int starCount=0;
 
 		if (managerMonologue.selectedChapter == 1) {
 			// Every branch resets starMatchCount to zero after reading it, because the field is
 			// not cleared at the start of StartGrade. The reset is what keeps one grading from
 			// adding to the next.
 			if (starMatchCount < 1) {  //0
-				controllerGradeColorNum = 0;
+				starCount = 0;
 				starMatchCount = 0;
 			} else if (starMatchCount == 1) {
-				controllerGradeColorNum = 1;
+				starCount = 1;
 				starMatchCount = 0;
 			}else if (starMatchCount>=2 && starMatchCount <4) {
-				controllerGradeColorNum = 2;
+				starCount = 2;
 				starMatchCount = 0;
 			}else if (starMatchCount >=4 ) {
-				controllerGradeColorNum = 3;
+				starCount = 3;
 				starMatchCount = 0;
 			}
 		}
 
 		if (managerMonologue.selectedChapter == 2) {
 			if (starMatchCount < 2) {  //0
-				controllerGradeColorNum = 0;
+				starCount = 0;
 				starMatchCount = 0;
 			} else if (starMatchCount >=2 && starMatchCount <3) {
-				controllerGradeColorNum = 1;
+				starCount = 1;
 				starMatchCount = 0;
 			}else if (starMatchCount >=3 && starMatchCount <5) {
-				controllerGradeColorNum = 2;
+				starCount = 2;
 				starMatchCount = 0;
 			}else if (starMatchCount >=5 ) {
-				controllerGradeColorNum = 3;
+				starCount = 3;
 				starMatchCount = 0;
 			}
 		}
 
 		if (managerMonologue.selectedChapter == 3) {
 			if (starMatchCount < 2) {  //0
-				controllerGradeColorNum = 0;
+				starCount = 0;
 				starMatchCount = 0;
 			} else if (starMatchCount >=2 && starMatchCount <3) {
-				controllerGradeColorNum = 1;
+				starCount = 1;
 				starMatchCount = 0;
 			}else if (starMatchCount >=3 && starMatchCount <5) {
-				controllerGradeColorNum = 2;
+				starCount = 2;
 				starMatchCount = 0;
 			}else if (starMatchCount >=5 ) {
-				controllerGradeColorNum = 3;
+				starCount = 3;
 				starMatchCount = 0;
 			}
 		}
 
 		if (managerMonologue.selectedChapter == 4) {
 			if (starMatchCount < 2) {  //0
-				controllerGradeColorNum = 0;
+				starCount = 0;
 				starMatchCount = 0;
 			} else if (starMatchCount >=2 && starMatchCount <3) {
-				controllerGradeColorNum = 1;
+				starCount = 1;
 				starMatchCount = 0;
 			}else if (starMatchCount >=3 && starMatchCount <5) {
-				controllerGradeColorNum = 2;
+				starCount = 2;
 				starMatchCount = 0;
 			}else if (starMatchCount >=5 ) {
-				controllerGradeColorNum = 3;
+				starCount = 3;
 				starMatchCount = 0;
 			}
 		}
 
 		if (managerMonologue.selectedChapter == 5) {
 			if (starMatchCount < 3) {  //0
-				controllerGradeColorNum = 0;
+				starCount = 0;
 				starMatchCount = 0;
 			} else if (starMatchCount ==3) {
-				controllerGradeColorNum = 1;
+				starCount = 1;
 				starMatchCount = 0;
 			}else if (starMatchCount >=4 && starMatchCount < 6) {
-				controllerGradeColorNum = 2;
+				starCount = 2;
 				starMatchCount = 0;
 			}else if (starMatchCount >=6 ) {
-				controllerGradeColorNum = 3;
+				starCount = 3;
 				starMatchCount = 0;
 			}
 		}
 
 		if (managerMonologue.selectedChapter == 6) {
 			if (starMatchCount < 3) {  //0
-				controllerGradeColorNum = 0;
+				starCount = 0;
 				starMatchCount = 0;
 			} else if (starMatchCount >=3 && starMatchCount<5) {
-				controllerGradeColorNum = 1;
+				starCount = 1;
 				starMatchCount = 0;
 			}else if (starMatchCount >=5 && starMatchCount <7) {
-				controllerGradeColorNum = 2;
+				starCount = 2;
 				starMatchCount = 0;
 			}else if (starMatchCount >=7 ) {
-				controllerGradeColorNum = 3;
+				starCount = 3;
 				starMatchCount = 0;
 			}
 		}
 
 		if (managerMonologue.selectedChapter == 7) {
 			if (starMatchCount < 4) {  //0
-				controllerGradeColorNum = 0;
+				starCount = 0;
 				starMatchCount = 0;
 			} else if (starMatchCount >=4 && starMatchCount<5) {
-				controllerGradeColorNum = 1;
+				starCount = 1;
 				starMatchCount = 0;
 			}else if (starMatchCount >=5 && starMatchCount <7) {
-				controllerGradeColorNum = 2;
+				starCount = 2;
 				starMatchCount = 0;
 			}else if (starMatchCount >=7 ) {
-				controllerGradeColorNum = 3;
+				starCount = 3;
 				starMatchCount = 0;
 			}
 		}
 
 		if (managerMonologue.selectedChapter == 8) {
 			if (starMatchCount < 4) {  //0
-				controllerGradeColorNum = 0;
+				starCount = 0;
 				starMatchCount = 0;
 			} else if (starMatchCount >=4 && starMatchCount<6) {
-				controllerGradeColorNum = 1;
+				starCount = 1;
 				starMatchCount = 0;
 			}else if (starMatchCount >=6 && starMatchCount <8) {
-				controllerGradeColorNum = 2;
+				starCount = 2;
 				starMatchCount = 0;
 			}else if (starMatchCount >=8 ) {
-				controllerGradeColorNum = 3;
+				starCount = 3;
 				starMatchCount = 0;
 			}
 		}
 
 		if (managerMonologue.selectedChapter == 9) {
 			if (starMatchCount < 5) {  //0
-				controllerGradeColorNum = 0;
+				starCount = 0;
 				starMatchCount = 0;
 			} else if (starMatchCount >=5 && starMatchCount<7) {
-				controllerGradeColorNum = 1;
+				starCount = 1;
 				starMatchCount = 0;
 			}else if (starMatchCount >=7 && starMatchCount <9) {
-				controllerGradeColorNum = 2;
+				starCount = 2;
 				starMatchCount = 0;
 			}else if (starMatchCount >=9 ) {
-				controllerGradeColorNum = 3;
+				starCount = 3;
 				starMatchCount = 0;
 			}
 		}
 
 
 
-		// Expects a value from 0 to 3. That is the number of stars, or grade colour, handed to the
-		// grade UI.
-		controllerGrade.PlayStarAnim (controllerGradeColorNum);
+		// Expects a value from 0 to 3. That is the number of stars handed to the grade UI.
+		controllerGrade.PlayStarAnim (starCount);
 	}
 
 	//fanhui choose
