@@ -261,22 +261,22 @@ public class ControllerGrade : MonoBehaviour {
             // Zero stars gets the handler that offers only retry and hint; one or two stars share
             // the handler that offers continue and hint; three stars gets the one that may also
             // offer the prize.
-            track.Event += TrackEntry_Event;
+            track.Event += TrackEntry_ZeroStarEvent;
         }
         else if (starCount == 1)
         {
             var track = skeletonGraphic.AnimationState.SetAnimation(0, "start1", false);
-            track.Event += TrackEntry_Event02;
+            track.Event += TrackEntry_OneOrTwoStarEvent;
         }
         else if (starCount == 2)
         {
             var track = skeletonGraphic.AnimationState.SetAnimation(0, "start2", false);
-            track.Event += TrackEntry_Event02;
+            track.Event += TrackEntry_OneOrTwoStarEvent;
         }
         else if (starCount == 3)
         {
             var track = skeletonGraphic.AnimationState.SetAnimation(0, "start3", false);
-            track.Event += TrackEntry_Event03;
+            track.Event += TrackEntry_ThreeStarEvent;
         }
 
         // The star count is recorded as soon as the animation starts, before any button is shown,
@@ -290,7 +290,7 @@ public class ControllerGrade : MonoBehaviour {
     /// retry button and the hint button, each popping from a tenth of full size to full size over
     /// 0.15 s.
     /// </summary>
-    void TrackEntry_Event(Spine.AnimationState state, int trackIndex, Spine.Event e)
+    void TrackEntry_ZeroStarEvent(Spine.AnimationState state, int trackIndex, Spine.Event e)
     {
         if (e.Data.Name == "stop")
         {
@@ -315,7 +315,7 @@ public class ControllerGrade : MonoBehaviour {
     /// <summary>
     /// Used for one and two stars: continue replaces retry, and the prize button stays hidden.
     /// </summary>
-    void TrackEntry_Event02(Spine.AnimationState state, int trackIndex, Spine.Event e)
+    void TrackEntry_OneOrTwoStarEvent(Spine.AnimationState state, int trackIndex, Spine.Event e)
     {
         if (e.Data.Name == "stop")
         {
@@ -338,7 +338,7 @@ public class ControllerGrade : MonoBehaviour {
     /// Used for three stars: continue is shown, the hint is withheld, and the prize button depends
     /// on the saved per-chapter flag.
     /// </summary>
-    void TrackEntry_Event03(Spine.AnimationState state, int trackIndex, Spine.Event e)
+    void TrackEntry_ThreeStarEvent(Spine.AnimationState state, int trackIndex, Spine.Event e)
     {
         if (e.Data.Name == "stop")
         {
