@@ -75,7 +75,7 @@ public class ControllerGrade : MonoBehaviour {
     /// </summary>
     void OnClickTipBtn()
     {
-        tipBtn.transform.gameObject.SetActive(false);
+        tipBtn.gameObject.SetActive(false);
         buttonNo.enabled = false;
         buttonOk.enabled = false;
         // Invoke calls the method by its name as a string, so renaming EnableBtn breaks this call
@@ -96,7 +96,7 @@ public class ControllerGrade : MonoBehaviour {
     /// </summary>
     void OnClickLotteryBtn()
     {
-        lotteryBtn.transform.gameObject.SetActive(false);
+        lotteryBtn.gameObject.SetActive(false);
         buttonOk.enabled = false;
         Invoke("EnableBtn", 1);
         YoMobManager._instance.PlayAd(2);
@@ -307,8 +307,8 @@ public class ControllerGrade : MonoBehaviour {
             tipBtn.gameObject.SetActive(true);
             lotteryBtn.gameObject.SetActive(false);
 
-            tipBtn.gameObject.transform.localScale = new Vector3(0.1f, 0.1f, 1);
-            tipBtn.gameObject.transform.DOScale(new Vector3(1, 1, 1), 0.15f).SetEase(Ease.OutBack);
+            tipBtn.transform.localScale = new Vector3(0.1f, 0.1f, 1);
+            tipBtn.transform.DOScale(new Vector3(1, 1, 1), 0.15f).SetEase(Ease.OutBack);
         }
     }
 
@@ -329,8 +329,8 @@ public class ControllerGrade : MonoBehaviour {
             tipBtn.gameObject.SetActive(true);
             lotteryBtn.gameObject.SetActive(false);
 
-            tipBtn.gameObject.transform.localScale = new Vector3(0.1f, 0.1f, 1);
-            tipBtn.gameObject.transform.DOScale(new Vector3(1, 1, 1), 0.15f).SetEase(Ease.OutBack);
+            tipBtn.transform.localScale = new Vector3(0.1f, 0.1f, 1);
+            tipBtn.transform.DOScale(new Vector3(1, 1, 1), 0.15f).SetEase(Ease.OutBack);
         }
     }
 
@@ -462,8 +462,8 @@ public class ControllerGrade : MonoBehaviour {
             {
                 lotteryBtn.gameObject.SetActive(true);
 
-                lotteryBtn.gameObject.transform.localScale = new Vector3(0.1f, 0.1f, 1);
-                lotteryBtn.gameObject.transform.DOScale(new Vector3(1, 1, 1), 0.15f).SetEase(Ease.OutBack);
+                lotteryBtn.transform.localScale = new Vector3(0.1f, 0.1f, 1);
+                lotteryBtn.transform.DOScale(new Vector3(1, 1, 1), 0.15f).SetEase(Ease.OutBack);
             }
 
         }
